@@ -8,9 +8,14 @@ using Xunit;
 
 namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 {
-	public class DeviceControlTests
+	public class DeviceControlTests : IDisposable
 	{
-		private static DeviceControl NewEditor(string strGroup, string strAddress)
+		public void Dispose()
+		{
+			Host.CloseAll();
+		}
+
+		internal static DeviceControl NewEditor(string strGroup, string strAddress)
 		{
 			DeviceControl editor = (DeviceControl)Host.NewPage(new DriverProperty(), strGroup);
 			editor.ControlInitialize(strGroup, 0, "");

@@ -6,8 +6,13 @@ using Xunit;
 
 namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 {
-	public class DriverPropertyTests
+	public class DriverPropertyTests : IDisposable
 	{
+		public void Dispose()
+		{
+			Host.CloseAll();
+		}
+
 		[Fact]
 		public void NewGUI_GivesEachGroupItsPage_AndNullForAnUnknownGroup()
 		{

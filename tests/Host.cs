@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
@@ -22,6 +23,13 @@ namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 			form.Show();
 			page.UpdateData(false);
 			return page;
+		}
+
+		// Every window a test opened is closed by its end.
+		internal static void CloseAll()
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				form.Dispose();
 		}
 
 		internal static T Find<T>(Control parent, string strName) where T : Control

@@ -5,8 +5,13 @@ using Xunit;
 
 namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 {
-	public class MachineSIOControlTests
+	public class MachineSIOControlTests : IDisposable
 	{
+		public void Dispose()
+		{
+			Host.CloseAll();
+		}
+
 		private readonly DriverProperty m_Property = new DriverProperty();
 		private readonly DriverControl m_Page;
 		private readonly NumericUpDown m_udAxisNo;
