@@ -22,12 +22,11 @@ namespace BradeVel.Drivers.FENROREX_RCMD.Example
 			foreach (string strGroup in m_Groups)
 			{
 				DriverControl page = (DriverControl)property.NewGUI(1, strGroup);
+				page.UpdateData(false);
 				DeviceControl device = page as DeviceControl;
 				if (device != null)
-					device.ControlInitialize(strGroup, 0, "");
-				page.UpdateData(false);
-				if (device != null)
 				{
+					device.ControlInitialize(strGroup, 0, "");
 					device.m_ComboDeviceType.Text = "D";
 					device.m_EditAddress.Text = "0000";
 				}
