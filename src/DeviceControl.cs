@@ -203,6 +203,7 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 			dlg = new SignalName(this);
 
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 		#endregion
 	}

@@ -80,7 +80,9 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 			if (gui == null)
 				return null;
 
-			return gui.GetSummary();
+			object objSummary = gui.GetSummary();
+			gui.Dispose();
+			return objSummary;
 		}
 
 		// プロパティ名を返す

@@ -348,7 +348,7 @@ namespace BradeVel.Drivers.FENROREX_RCMD
                         {
                             // A comma-free entry is held back rather than added at once. It is
                             // added when the next comma-free entry arrives, or when a comma entry
-                            // whose address does not contain it arrives.
+                            // of another address arrives.
                             if( strNonSepAddress.Length > 0 )
                             {
                                 lbSignalName.Items.Add( strNonSepInfo );
@@ -360,10 +360,10 @@ namespace BradeVel.Drivers.FENROREX_RCMD
                         {
 						    if( strNonSepAddress.Length > 0 )
 						    {
-							    // A comma entry containing the held address anywhere replaces it:
-							    // after "D42" then "D42,00", only "D42,00" is listed. In either
-							    // case the held entry is then cleared.
-							    if( strCheckAddress.IndexOf( strNonSepAddress, 0 ) < 0 )
+							    // A comma entry of the held address replaces it: after "D42" then
+							    // "D42,00", only "D42,00" is listed, but "D4" stays before "D42,00".
+							    // In either case the held entry is then cleared.
+							    if( !strCheckAddress.StartsWith( strNonSepAddress + "," ) )
 							    {
 								    lbSignalName.Items.Add( strNonSepInfo );
 							    }
