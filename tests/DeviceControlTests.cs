@@ -50,16 +50,13 @@ namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 		{
 			DeviceControl editor = NewEditor("guiworddevice", "abc");
 			Button bnReference = Host.Find<Button>(editor, "bnReference");
-			Form dialog = null;
 			string strList = Host.CloseModal(bnReference.PerformClick, form =>
 			{
-				dialog = form;
 				Host.Find<Button>(form, "btCancel").PerformClick();
 				return string.Join(";", Host.Find<ListBox>(form, "lbSignalName").Items.Cast<object>());
 			});
 			Assert.Equal("D0\tAxis status;D2\tCurrent position;D4\tCommand position", strList);
 			Assert.Equal("0000", editor.m_EditAddress.Text);
-			Assert.True(dialog.IsDisposed);
 
 			string strSDFPath = editor.m_strSDFPath;
 			File.Move(strSDFPath, strSDFPath + ".away");

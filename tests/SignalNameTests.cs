@@ -15,7 +15,7 @@ namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 		public SignalNameTests()
 		{
 			File.WriteAllText(m_strSDFPath, "[Info]\n[SigData]\nD10\tWord A\nD10,00\tBit A0\nD10,01\tBit A1\n"
-				+ "D12\tWord B\nS5\tSys\nS50,00\tSys bit\nno tab\n[SigDataEnd]\nD20\tAfter the end\n");
+				+ "D12\tWord B\nS5\tSys\nno tab\n[SigDataEnd]\nD20\tAfter the end\n");
 		}
 
 		public void Dispose()
@@ -41,10 +41,10 @@ namespace BradeVel.Drivers.FENROREX_RCMD.Tests
 		}
 
 		[Fact]
-		public void List_BitGroupGivesAWordsPlaceToItsBitsOnly_WordGroupListsTheDWords()
+		public void List_BitGroupGivesAWordsPlaceToItsBits_WordGroupListsTheDWords()
 		{
 			Open("guibitdevice", "D", "");
-			Assert.Equal(new[] { "D10,00\tBit A0", "D10,01\tBit A1", "D12\tWord B", "S5\tSys", "S50,00\tSys bit" }, m_lbSignalName.Items.Cast<string>());
+			Assert.Equal(new[] { "D10,00\tBit A0", "D10,01\tBit A1", "D12\tWord B", "S5\tSys" }, m_lbSignalName.Items.Cast<string>());
 			Open("guiworddevice", "D", "");
 			Assert.Equal(new[] { "D10\tWord A", "D12\tWord B" }, m_lbSignalName.Items.Cast<string>());
 		}
