@@ -46,8 +46,8 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 
 			// The base controls are looked up by name. The casts throw if the name is missing or
 			// the type differs.
-			m_ComboDeviceType = (System.Windows.Forms.ComboBox)(object)base.ControlGet("ComboDeviceType");
-			m_EditAddress = (System.Windows.Forms.TextBox)(object)base.ControlGet("EditAddress");
+			m_ComboDeviceType = (System.Windows.Forms.ComboBox)base.ControlGet("ComboDeviceType");
+			m_EditAddress = (System.Windows.Forms.TextBox)base.ControlGet("EditAddress");
 		}
 
 		// 破棄
@@ -120,7 +120,7 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 		/// </summary>
 		public override void ControlInitialize(string strGroup, UInt16 usModel, string strAddress)
 		{
-			System.Windows.Forms.ComboBox combobox = (System.Windows.Forms.ComboBox)(object)base.ControlGet("ComboDeviceType");
+			System.Windows.Forms.ComboBox combobox = (System.Windows.Forms.ComboBox)base.ControlGet("ComboDeviceType");
 
 			m_usModel = usModel;
 			m_strDevGroup = strGroup;
