@@ -249,11 +249,9 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 
             int iTabPos;
             int iCommaPos;
-            int iAddressPos;
 
             iTabPos = 0;
             iCommaPos = 0;
-            iAddressPos = 0;
 
             Point p, pb;
 
@@ -305,13 +303,11 @@ namespace BradeVel.Drivers.FENROREX_RCMD
                 iTabPos = sLine.IndexOf( "\t", 0 );
                 if( iTabPos >= 0 )
                 {
-					string strCheckIdentifer;	//取り出した信号名を入れる
 					string strDeviceName;
 					string strCheckAddress;	    //取り出した信号名を入れる
 
-                    strCheckIdentifer = sLine;
-                    strDeviceName     = strCheckIdentifer.Substring(0,1);
-                    strCheckAddress   = strCheckIdentifer.Substring(0,iTabPos);
+                    strDeviceName     = sLine.Substring(0,1);
+                    strCheckAddress   = sLine.Substring(0,iTabPos);
 
                     // The word and dsystem groups list only D entries without a comma, with no
                     // holding back.
@@ -427,12 +423,12 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 				return;
 			}
             
-            string   MyGet;
+            string   strItem;
             string   strDevice;
 
-            MyGet = lbSignalName.SelectedItem.ToString();
+            strItem = lbSignalName.SelectedItem.ToString();
             // Every listed item holds a tab, because entries without one are skipped when loading.
-            strDevice = MyGet.Substring( 0, MyGet.IndexOf( "\t", 0 ) );		//タブの前情報を必要とする
+            strDevice = strItem.Substring( 0, strItem.IndexOf( "\t", 0 ) );		//タブの前情報を必要とする
 
             if( m_DeviceControl.m_bBitFlag == false )
             {
