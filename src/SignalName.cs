@@ -584,7 +584,6 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 
         private void ReferenceSizeChange( object sender, System.EventArgs e )
         {
-            Point pw  = this.Location;
             Point pt  = tbSearch.Location;
             Point ps  = btSelect.Location;
             Point pc  = btCancel.Location;
@@ -592,19 +591,18 @@ namespace BradeVel.Drivers.FENROREX_RCMD
             Point pcl;
 
 
-            // The Location terms cancel out, so these controls only move down by the height
-            // change. A window 30 px taller moves them 30 px down, and Cancel also moves right by
-            // the width change.
-            pd = new Point(pw.X + pt.X - pw.X, pw.Y + pt.Y - pw.Y + Height - m_iWindowHeight );
+            // These controls only move down by the height change. A window 30 px taller moves them
+            // 30 px down, and Cancel also moves right by the width change.
+            pd = new Point(pt.X, pt.Y + Height - m_iWindowHeight );
             tbSearch.Location = pd;
 
-            pd = new Point(pw.X + ps.X - pw.X, pw.Y + ps.Y - pw.Y + Height - m_iWindowHeight );
+            pd = new Point(ps.X, ps.Y + Height - m_iWindowHeight );
             btSelect.Location = pd;
 
-            pd = new Point(pw.X + btSearch.Location.X - pw.X, pw.Y + btSearch.Location.Y - pw.Y + Height - m_iWindowHeight );
+            pd = new Point(btSearch.Location.X, btSearch.Location.Y + Height - m_iWindowHeight );
             btSearch.Location = pd;
 
-            pd = new Point(pw.X + pc.X - pw.X + Width - m_iWindowWidth, pw.Y + pc.Y - pw.Y + Height - m_iWindowHeight );
+            pd = new Point(pc.X + Width - m_iWindowWidth, pc.Y + Height - m_iWindowHeight );
             btCancel.Location = pd;
 
             lbSignalName.Width += Width - m_iWindowWidth;
