@@ -24,7 +24,7 @@ namespace BradeVel.Drivers.FENROREX_RCMD
         /// </summary>
         private System.ComponentModel.Container components = null;
 
-        private DeviceControl m_DeviceControl = new DeviceControl();
+        private DeviceControl m_DeviceControl;
         private string m_strOldDevice;
         private string m_strOldAddress;
 
