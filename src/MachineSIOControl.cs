@@ -220,12 +220,12 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 				return base.EventLeaveSpin(sender);
 
 			bool alreadyError = false;	// 無効な値(一般的に数としても解釈できない値)
-			Control object_sender = sender as Control;
+			Control ctlSender = sender as Control;
 			decimal decVal = 0;
 
 			try 
 			{
-				decVal = decimal.Parse(object_sender.Text);
+				decVal = decimal.Parse(ctlSender.Text);
 			}
 			catch
 			{
@@ -234,7 +234,7 @@ namespace BradeVel.Drivers.FENROREX_RCMD
 				alreadyError = true;
 			}
 
-			return CheckRange(object_sender, decVal, alreadyError);
+			return CheckRange(ctlSender, decVal, alreadyError);
 		}
 
 		private Boolean CheckRange(Control sender, decimal decVal, bool bAlreadyError)
